@@ -31,5 +31,5 @@ static class Jeu
 
 	public static string sprite (string path) => Player.find (path).GetComponent<Image> ().sprite.name;
 
-	public static bool menu () => Player.find ("accueil/menu").activeSelf && Player.find ("accueil/header").activeSelf == false;
+	public static bool menu () => Player.find ("accueil/menu").activeSelf && !Player.find ("accueil/header").activeSelf;
 }
