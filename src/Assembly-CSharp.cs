@@ -154,9 +154,9 @@ using Random = UnityEngine.Random;
                     
                     jeton.GetComponent<Jeton>().destinationPosition = new Vector3(toPlace.transform.localPosition.x,toPlace.transform.localPosition.y,0);
                 }
+                DestinationProperties.CreateComponent(jeton);
                 Transform thisEnvrac = niveauVrac.transform.Find(envracList[i].name + "_");
                 jeton.transform.localPosition = new Vector3(thisEnvrac.localPosition.x,thisEnvrac.localPosition.y,0);
-                DestinationProperties.CreateComponent(jeton);
                 LeanTween.moveLocal (jeton, new Vector3 (jetonInitialProperties.initialPosition.x, jetonInitialProperties.initialPosition.y, 0), Random.Range (0.2f, 0.5f)).setEaseOutQuad ().setDelay (Random.Range (0.1f, 0.5f));
             
             }

@@ -89,8 +89,8 @@ public class Imagier : SceneBase
 	{
 		if (kill)
 			return;
-		// kill blocks navigation and swipes until debloc runs at the end of the slide-in (or on
-		// the "evenementdebloc" event of the first announcement).
+		// kill blocks navigation and swipes until debloc runs at the end of the slide-in (or until
+		// deblocEvent, on the "evenementdebloc" event of the first announcement).
 		kill = true;
 		ClipSonArray.kill ();
 		GameObject jeton = Instantiate (Resources.Load("jetonprefab")) as GameObject;
@@ -211,7 +211,7 @@ public class Imagier : SceneBase
 
 	public void deblocEvent(string name)
 	{
-		debloc ();
+		kill = false;
 	}
 
 	public void debloc()

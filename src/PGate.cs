@@ -29,7 +29,7 @@ public class PGate : SceneBase{
 		coul = GameData.dataJson["colors"]["normal"].str;
 
 		fond = transform.Find("fond").gameObject;
-		// Tapping the background counts as a failed attempt.
+		// Tapping the background before the second digit counts as a failed attempt.
 		SimpleUiButton.CreateComponent(fond, null).onClick = cancelParental;
 
 		operation = transform.Find("operation").gameObject;
@@ -104,6 +104,7 @@ public class PGate : SceneBase{
 
 	public void cancelParental(object obj=null)
 	{
+		if(nTouched>=2)return;
 		ko();
 	}
 }

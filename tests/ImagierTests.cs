@@ -22,7 +22,7 @@ public class ImagierTests
 		string sortie = Jeu.lu ();
 		Assert.Contains ("♪ imagier_title", sortie);
 		Assert.Contains ("♪ imagier_instruction", sortie);
-		Assert.Contains ("♪ " + nom, sortie);
+		Assert.Single (sortie.Split ('\n'), l => l == "♪ " + nom);
 		Assert.Equal (Vector3.zero, Player.find ("imagier/container/" + premiere).transform.localPosition);
 
 		Player.tap ("imagier/container/btPrev");
