@@ -16,7 +16,7 @@ using Random = UnityEngine.Random;
         private int numPlanche = 3;
         private List<List<string>> planches = new List<List<string>>();
         private int numPoses;
-        private JSONObject gameData;
+        private JSONObject lotoJSON;
         private GameObject currentJeton;
         private List<GameObject> envracList;
         private Color colorSelection;
@@ -28,14 +28,14 @@ using Random = UnityEngine.Random;
             initGame ();
         }
         public void initGame () {
-            gameData = JSONObject.Create (Resources.Load<TextAsset> ("loto").text);
+            lotoJSON = JSONObject.Create (Resources.Load<TextAsset> ("loto").text);
             niveau = Maxiloto.getLevel ();
             numPlanche = Maxiloto.getNumPlanche ();
             // Loto datas
-            for (int j = 0; j < gameData ["planches"].Count; j++) {
+            for (int j = 0; j < lotoJSON ["planches"].Count; j++) {
                 planches.Add (new List<string> ());
-                for (int k = 0; k < gameData ["planches"] [j] ["planche"].Count; k++) {
-                    planches [j].Add (gameData ["planches"] [j] ["planche"] [k].str);
+                for (int k = 0; k < lotoJSON ["planches"] [j] ["planche"].Count; k++) {
+                    planches [j].Add (lotoJSON ["planches"] [j] ["planche"] [k].str);
                 }
             }
             canvas = gameObject;
@@ -63,9 +63,9 @@ using Random = UnityEngine.Random;
             }
             listIntrus = new List<string> ();
             Color col;
-            // numPlanche is 1-based, so board 3 reads gameData["planches"][2].
-            ColorUtility.TryParseHtmlString (gameData ["planches"] [numPlanche - 1] ["col"].str, out col);
-            ColorUtility.TryParseHtmlString (gameData ["planches"] [numPlanche - 1] ["coljeton"].str, out colorSelection);
+            // numPlanche is 1-based, so board 3 reads lotoJSON["planches"][2].
+            ColorUtility.TryParseHtmlString (lotoJSON ["planches"] [numPlanche - 1] ["col"].str, out col);
+            ColorUtility.TryParseHtmlString (lotoJSON ["planches"] [numPlanche - 1] ["coljeton"].str, out colorSelection);
             planche = planches [numPlanche - 1];
 
             // Decoys are drawn from every other board, so a decoy never matches a picture on the
@@ -138,9 +138,9 @@ using Random = UnityEngine.Random;
                 jeton.transform.localPosition = new Vector3 (envracList [i].transform.localPosition.x, envracList [i].transform.localPosition.y, 0);
                 jeton.transform.localScale = new Vector3 (1.1f, 1.1f, 1.1f);
                 jeton.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, Random.Range (-30, 30)));
-                jeton.GetComponent<Jeton> ().initComponnent ("textures/" + listChoix [i], true);
+                jeton.GetComponent<Jeton> ().initComponent ("textures/" + listChoix [i], true);
                 SimpleDrag jetonDrag = SimpleDrag.CreateComponent (jeton, jeton);
-                jetonDrag.onBtDown = onDownJetpon;
+                jetonDrag.onBtDown = onDownJeton;
                 jetonDrag.onBtUp = onUpjeton;
                 // InitialProperties is created while the token still sits on its slot. That slot
                 // is where a wrong drop returns it to, and where the tween below takes it from the
@@ -166,7 +166,7 @@ using Random = UnityEngine.Random;
         /// If a token is still held when another is pressed, it is dropped first, so only one token
         /// is ever current. Pressing during a pinch zoom is ignored.
         /// </summary>
-        void onDownJetpon (object jeton) {
+        void onDownJeton (object jeton) {
             if (PinchToZoom.zooming) {
                 return;
             }
@@ -278,10 +278,10 @@ using Random = UnityEngine.Random;
         void selectLevel(){
             JSONObject gameData = JSONObject.Create (Resources.Load<TextAsset> ("gameData").text);
             GameObject pictos =  choixNiveau.transform.Find("pictos").gameObject;
-            pictos.transform.Find("img1").GetComponent<Jeton>().initComponnent("textures/"+gameData["imgmemory"].str, true);
-            pictos.transform.Find("img2").GetComponent<Jeton>().initComponnent("textures/face", false);
-            pictos.transform.Find("img3").GetComponent<Jeton>().initComponnent("textures/face", false);
-            pictos.transform.Find("img4").GetComponent<Jeton>().initComponnent("textures/"+gameData["imgmemory"].str, true);
+            pictos.transform.Find("img1").GetComponent<Jeton>().initComponent("textures/"+gameData["imgmemory"].str, true);
+            pictos.transform.Find("img2").GetComponent<Jeton>().initComponent("textures/face", false);
+            pictos.transform.Find("img3").GetComponent<Jeton>().initComponent("textures/face", false);
+            pictos.transform.Find("img4").GetComponent<Jeton>().initComponent("textures/"+gameData["imgmemory"].str, true);
 
             SimpleUiButton.CreateComponent(choixNiveau.transform.Find("bt1").gameObject, 1, Selectable.Transition.Animation).onClick = levelSelected;
             SimpleUiButton.CreateComponent(choixNiveau.transform.Find("bt2").gameObject, 2, Selectable.Transition.Animation).onClick = levelSelected;

@@ -107,7 +107,7 @@ public class Imagier : SceneBase
 			jeton.transform.localPosition = new Vector3(-1400, 0, 0);
 
 		jeton.transform.localScale = new Vector3(2.9f, 2.9f, 2.9f);
-		jeton.GetComponent<Jeton> ().initComponnent ("textures/" + objetsList[n][0],true);
+		jeton.GetComponent<Jeton> ().initComponent ("textures/" + objetsList[n][0],true);
 
 		SimpleUiButton bt4 = SimpleUiButton.CreateComponent(jeton);
 		bt4.onBtUp = finSlide;
@@ -217,18 +217,18 @@ public class Imagier : SceneBase
 	public void debloc()
 	{
 		kill = false;
-		// The sound button is hidden when the son flag is "True".
-		bool bob = true;
+		// The sound button is hidden unless the son flag is "True".
+		bool sonCache = true;
 		if (objetsList [n] [1] == "True")
-			bob = false;
+			sonCache = false;
 		// Previous is disabled on the first card and next on the last; son is the hide flag for
 		// the sound button.
 		if (n == 0)
-			hideBts (prev: true, next: false, son: bob, tween: true);
+			hideBts (prev: true, next: false, son: sonCache, tween: true);
 		else if (n == objetsList.Count - 1)
-			hideBts (prev: false, next: true, son: bob, tween: true);
+			hideBts (prev: false, next: true, son: sonCache, tween: true);
 		else
-			hideBts (prev: false, next: false, son: bob, tween: true);
+			hideBts (prev: false, next: false, son: sonCache, tween: true);
 		nomImage ();
 	}
 

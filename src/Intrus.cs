@@ -17,7 +17,7 @@ public class Intrus : SceneBase
 	GameObject carte;
 	int indexPlanche = 0;
 	int numQuestion;
-	JSONObject gameData;
+	JSONObject lotoJSON;
     JSONObject intrusJSON;
 	List<string> listIntrus;
 	int indiceNumber = 1;
@@ -43,16 +43,16 @@ public class Intrus : SceneBase
 		carte = container.transform.Find ("carte").gameObject;
 		progressBar = container.transform.Find ("progressBar").gameObject;
 
-		gameData = JSONObject.Create(Resources.Load<TextAsset>("loto").text);
+		lotoJSON = JSONObject.Create(Resources.Load<TextAsset>("loto").text);
 		intrusJSON = JSONObject.Create(Resources.Load<TextAsset>("intrus").text);
 
-		for(int i = 0; i < gameData["planches"].Count;i++) {
+		for(int i = 0; i < lotoJSON["planches"].Count;i++) {
 			// Board numbers are 1-based; they are converted back to an index with -1 in
 			// initQuestion.
 			numPlanches.Add (i + 1);
 			planches.Add (new List<string>());
-			for(int a = 0; a < gameData["planches"][i]["planche"].Count;a++) {
-				planches [i].Add (gameData ["planches"] [i] ["planche"] [a].str);
+			for(int a = 0; a < lotoJSON["planches"][i]["planche"].Count;a++) {
+				planches [i].Add (lotoJSON ["planches"] [i] ["planche"] [a].str);
 			}
 		}
 		numPlanches.Shuffle();
@@ -102,10 +102,10 @@ public class Intrus : SceneBase
 			jeton.transform.localScale = new Vector3(1f, 1f, 1f);
 			jeton.transform.localPosition = jetonEmpty.transform.localPosition;
 			jeton.transform.localRotation = Quaternion.Euler(jetonEmpty.transform.localEulerAngles);
-			InitialProperties ipText = jeton.GetComponent<InitialProperties> ();
+			InitialProperties ip = jeton.GetComponent<InitialProperties> ();
 			// Cards fly from their placeholder to their recorded start position, staggered by 0.1
 			// s each.
-			LeanTween.moveLocal (jeton, new Vector3(ipText.initialPosition.x, ipText.initialPosition.y, 0f), 0.4f).setEaseOutQuad().setDelay(0.1f*i);
+			LeanTween.moveLocal (jeton, new Vector3(ip.initialPosition.x, ip.initialPosition.y, 0f), 0.4f).setEaseOutQuad().setDelay(0.1f*i);
 			LeanTween.rotateLocal (jeton, Vector3.zero, 0.4f).setEaseInQuad().setDelay(0.1f*i);
 		}
 	}
@@ -222,7 +222,7 @@ public class Intrus : SceneBase
 
 	// AIDE SI JOUEUR INACTIF
 
-	protected void lauchIndice () {
+	protected void launchIndice () {
 		ClipSonArray.create (new List<string> {
 			"intrus_encore"
 		});
@@ -234,11 +234,11 @@ public class Intrus : SceneBase
 	void waitForIndice()
 	{
 		killIndice ();
-		Invoke ("lauchIndice", 12f);
+		Invoke ("launchIndice", 12f);
 	}
 
 	void killIndice ()
 	{
-		CancelInvoke ("lauchIndice");
+		CancelInvoke ("launchIndice");
 	}
 }

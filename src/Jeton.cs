@@ -25,7 +25,7 @@ public class Jeton : MonoBehaviour
 
 	}
 
-	public void initComponnent (string srcImage,bool ombreVisible = false)
+	public void initComponent (string srcImage,bool ombreVisible = false)
 	{
 		// Children are looked up again here because this can be called right after Instantiate,
 		// before Start has run.

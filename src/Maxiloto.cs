@@ -22,9 +22,9 @@ public class Maxiloto : SceneBase
 		// Statics survive scene reloads, so the order list is rebuilt each time the scene wakes.
 		ordre = new List<int>(); 
 
-		JSONObject gameData; 
-		gameData = JSONObject.Create(Resources.Load<TextAsset>("loto").text);
-		nombreDeQuestions = gameData ["planches"].Count;
+		JSONObject lotoJSON; 
+		lotoJSON = JSONObject.Create(Resources.Load<TextAsset>("loto").text);
+		nombreDeQuestions = lotoJSON ["planches"].Count;
 
 		for(int i = 0; i < nombreDeQuestions;i++) 
 			ordre.Add(i + 1);
