@@ -134,7 +134,7 @@ using Random = UnityEngine.Random;
                 GameObject jeton =  Instantiate (Resources.Load ("jetonprefab")) as GameObject;
                 lesJetons.Add(jeton);
                 jeton.name = listChoix [i];
-                jeton.transform.SetParent (envracList [i].transform.parent.transform);
+                jeton.transform.SetParent (envracList [i].transform.parent);
                 jeton.transform.localPosition = new Vector3 (envracList [i].transform.localPosition.x, envracList [i].transform.localPosition.y, 0);
                 jeton.transform.localScale = new Vector3 (1.1f, 1.1f, 1.1f);
                 jeton.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, Random.Range (-30, 30)));
@@ -175,8 +175,8 @@ using Random = UnityEngine.Random;
             }
             currentJeton = jeton as GameObject;
             ClipSonArray.kill();
-            (jeton as GameObject).transform.SetAsLastSibling ();
-            (jeton as GameObject).transform.localRotation = Quaternion.Euler (new Vector3 ());
+            currentJeton.transform.SetAsLastSibling ();
+            currentJeton.transform.localRotation = Quaternion.Euler (new Vector3 ());
         }
 
         void onUpjeton (object _jeton) {
@@ -186,12 +186,12 @@ using Random = UnityEngine.Random;
             if(jeton.GetComponent<Jeton>().destinationPosition != new Vector3()){
                 // IndexOf is 0-based and the slot names are 1-based, so picture 0 goes to img1.
                 int placeIndex = planche.IndexOf(jeton.name) + 1;
-                float dist = Vector3.Distance(carte.transform.Find("img"+placeIndex).transform.position,jeton.transform.position);
+                float dist = Vector3.Distance(carte.transform.Find("img"+placeIndex).position,jeton.transform.position);
                 // The distance is measured in world space between the token and its slot, not in
                 // local canvas units.
                 if(dist < 15f){
                     jeton.GetComponent<SimpleDrag>().active(false);
-                    LeanTween.move(jeton,new Vector3(carte.transform.Find("img"+placeIndex).transform.position.x,carte.transform.Find("img"+placeIndex).transform.position.y,0),0.2f).setEaseOutQuad();
+                    LeanTween.move(jeton,new Vector3(carte.transform.Find("img"+placeIndex).position.x,carte.transform.Find("img"+placeIndex).position.y,0),0.2f).setEaseOutQuad();
                     // A placed token is reparented under its slot and its drag is switched off, so
                     // it can't be picked up again.
                     jeton.transform.SetParent(carte.transform.Find("img"+placeIndex).transform);
@@ -215,7 +215,7 @@ using Random = UnityEngine.Random;
             if (numPoses == 6) {
                 NotificationCenter.DefaultCenter.PostNotification (this, "affichePicto");
                 for(int i = 0 ; i < lesJetons.Count; i++){
-                    GameObject jeton2 = lesJetons[i].gameObject;
+                    GameObject jeton2 = lesJetons[i];
                     DestinationProperties destProp = jeton2.GetComponent<DestinationProperties>();
                     if(jeton2.GetComponent<DragHandler>().IsDragable){
                         LeanTween.moveLocal (jeton2, new Vector3 (destProp.initialPosition.x, destProp.initialPosition.y,0), 0.3f).setEaseOutQuad ().setDelay (Random.Range (0.1f, 1));
@@ -310,11 +310,11 @@ using Random = UnityEngine.Random;
         /// follows the last label and just clears the highlight.
         /// </summary>
         void csaEvent(string evtName){
-            choixNiveau.transform.Find("bt1").gameObject.transform.localScale = new Vector3(1,1,1);
-            choixNiveau.transform.Find("bt2").gameObject.transform.localScale = new Vector3(1,1,1);
-            choixNiveau.transform.Find("bt3").gameObject.transform.localScale = new Vector3(1,1,1);
+            choixNiveau.transform.Find("bt1").localScale = new Vector3(1,1,1);
+            choixNiveau.transform.Find("bt2").localScale = new Vector3(1,1,1);
+            choixNiveau.transform.Find("bt3").localScale = new Vector3(1,1,1);
             if(evtName != "4"){
-                choixNiveau.transform.Find("bt"+evtName).gameObject.transform.localScale = new Vector3(1.3f,1.3f,1.3f);
+                choixNiveau.transform.Find("bt"+evtName).localScale = new Vector3(1.3f,1.3f,1.3f);
 
             }
         }
@@ -399,9 +399,7 @@ using Random = UnityEngine.Random;
             objetsMemory.Shuffle (3);
             frontCards = new List<MemoryCard> ();
             cards = container.transform.Find ("Cards");
-            cards.transform.localPosition = new Vector3 (0, decalY, 0);
-            float cWidth = canvas.GetComponent<RectTransform> ().sizeDelta.x;
-            float cHeight = canvas.GetComponent<RectTransform> ().sizeDelta.y;
+            cards.localPosition = new Vector3 (0, decalY, 0);
             float posY = 0;
             float espacement = interval;
             // Centres the row on x = 0. For example, with 4 columns and an interval of 300 the
@@ -423,12 +421,12 @@ using Random = UnityEngine.Random;
                     Sprite sprt = Resources.Load<Sprite> ("textures/" + objetsMemory [k]);
                     g.transform.Find ("front").Find ("img").GetComponent<Image> ().sprite = sprt;
                     g.GetComponent<MemoryCard> ().name = objetsMemory [k];
-                    g.gameObject.SetActive (false);
-                    LeanTween.rotateLocal (g.gameObject, new Vector3 (0, 120, 0), 0);
+                    g.SetActive (false);
+                    LeanTween.rotateLocal (g, new Vector3 (0, 120, 0), 0);
                     // The delays count down, so the last card created flips in first and the first
                     // card created flips in last.
                     int nAfficher = nPaires * 2 - k;
-                    affiche (g.gameObject, nAfficher);
+                    affiche (g, nAfficher);
                     k++;
                     initCard (g);
                     posX += espacement;
@@ -441,9 +439,9 @@ using Random = UnityEngine.Random;
 
         void affiche (GameObject card, int k) {
 
-            LeanTween.rotateLocal (card.gameObject, new Vector3 (0, 180, 0), 0.3f)
+            LeanTween.rotateLocal (card, new Vector3 (0, 180, 0), 0.3f)
                 .setOnStart (() => {
-                    card.gameObject.SetActive (true);
+                    card.SetActive (true);
                 })
                 .setOnComplete (() =>{
                     // The click lock set by the kill field starts true and is released when the

@@ -1,7 +1,6 @@
 using UnityEngine.UI;
 using UnityEngine;
 using System.Collections.Generic;
-using System.Linq;
 
 /// <summary>
 /// Picture book: one card at a time slides in from the side, with a spoken name and an optional
@@ -182,8 +181,7 @@ public class Imagier : SceneBase
 		if (kill)
 			return;
 		// on calcule la longueur  du slide
-		Vector3 posArriveeSlide = Input.mousePosition;
-		posArriveeSlide = new Vector3(posArriveeSlide.x, Input.mousePosition.y, 0);
+		Vector3 posArriveeSlide = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
 		float timeArriveeSlide = Time.fixedTime;
 		float deltaComputeTimeSlide =  timeArriveeSlide - timeDepartSlide;
 		float distanceSlide = Vector3.Distance (posArriveeSlide, posDepartSlide);
@@ -195,7 +193,7 @@ public class Imagier : SceneBase
 			if(posArriveeSlide.x < posDepartSlide.x)
 			{
 				// imageSuivante
-				if (n < objetsList.Count() - 1)
+				if (n < objetsList.Count - 1)
 					imageSuivante();
 			}else{
 				// imagePrécédente

@@ -62,7 +62,6 @@ public class Intrus : SceneBase
 		// position for the card.
 		for (int i = 1; i < 7; i++) {
 			GameObject jeton =  carte.transform.Find ("img" + i).gameObject;
-			GameObject jetonEmpty = carte.transform.Find ("img" + i + "_").gameObject;
             InitialProperties.CreateComponent(jeton);
 
 			SimpleUiButton bt = SimpleUiButton.CreateComponent(jeton, jeton);
@@ -97,7 +96,7 @@ public class Intrus : SceneBase
 		for (int i = 1; i < 7; i++) {
 			GameObject jeton =  carte.transform.Find ("img" + i).gameObject;
 			GameObject jetonEmpty = carte.transform.Find ("img" + i + "_").gameObject;
-			((Image)carte.transform.Find ("img" + i).transform.Find ("img").GetComponent<Image> ()).sprite = Resources.Load<Sprite>("textures/" + planche[i-1]);
+			carte.transform.Find ("img" + i).Find ("img").GetComponent<Image> ().sprite = Resources.Load<Sprite>("textures/" + planche[i-1]);
         
 			jeton.transform.localScale = new Vector3(1f, 1f, 1f);
 			jeton.transform.localPosition = jetonEmpty.transform.localPosition;

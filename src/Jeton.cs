@@ -68,6 +68,6 @@ public class Jeton : MonoBehaviour
 		byte R = (byte)((HexVal >> 16) & 0xFF); 
 		byte G = (byte)((HexVal >> 8) & 0xFF); 
 		byte B = (byte)((HexVal) & 0xFF); 
-		return new Color32(R,G,B, (byte)255); 
+		return new Color32(R,G,B, 255); 
 	} 
 }

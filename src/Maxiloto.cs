@@ -22,8 +22,7 @@ public class Maxiloto : SceneBase
 		// Statics survive scene reloads, so the order list is rebuilt each time the scene wakes.
 		ordre = new List<int>(); 
 
-		JSONObject lotoJSON; 
-		lotoJSON = JSONObject.Create(Resources.Load<TextAsset>("loto").text);
+		JSONObject lotoJSON = JSONObject.Create(Resources.Load<TextAsset>("loto").text);
 		nombreDeQuestions = lotoJSON ["planches"].Count;
 
 		for(int i = 0; i < nombreDeQuestions;i++) 
@@ -82,8 +81,7 @@ public class Maxiloto : SceneBase
 
 	public static int getNumPlanche()
 	{
-		int num = ordre[nQuestion];
-		return(num);	
+		return(ordre[nQuestion]);
 	}
 
 	public static int getLevel()

@@ -33,7 +33,7 @@ public class PGate : SceneBase{
 		SimpleUiButton.CreateComponent(fond, null).onClick = cancelParental;
 
 		operation = transform.Find("operation").gameObject;
-		txtOpperation =operation.transform.Find("txtOpperation").gameObject.GetComponent<Text>();
+		txtOpperation =operation.transform.Find("txtOpperation").GetComponent<Text>();
 
 		operation.transform.Find("imageCalculette").GetComponent<Image>().sprite = Resources.Load<Sprite>("controle_parental");
 

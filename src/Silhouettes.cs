@@ -56,7 +56,7 @@ public class Silhouettes : SceneBase
         InitialProperties.CreateComponent(carte.transform.Find("imgS").gameObject);
         // The silhouette starts at the imgS_ slot, so the tween at the end of initSilhouette
         // brings it in from there to the position stored in InitialProperties.
-        carte.transform.Find("imgS").transform.localPosition = carte.transform.Find("imgS_").localPosition;
+        carte.transform.Find("imgS").localPosition = carte.transform.Find("imgS_").localPosition;
 
         ClipSonArray.create(new List<string>() {"silhouette_title", "delay2", "silhouette_instruction"});
         instruction = new List<string>() { "silhouette_instruction" };
@@ -116,23 +116,23 @@ public class Silhouettes : SceneBase
         }
         currentJeton = _jeton as GameObject;
         ClipSonArray.kill();
-        (_jeton as GameObject).transform.SetAsLastSibling();
-        (_jeton as GameObject).transform.localRotation = Quaternion.Euler(new Vector3());
+        currentJeton.transform.SetAsLastSibling();
+        currentJeton.transform.localRotation = Quaternion.Euler(new Vector3());
     }
     void onUpjeton(object _jeton)
     {
         GameObject jeton = _jeton as GameObject;
         // A token counts as dropped on the silhouette when it is closer than 15 world units.
-        float d = Vector3.Distance(carte.transform.Find("imgS").transform.position, jeton.transform.position);
+        float d = Vector3.Distance(carte.transform.Find("imgS").position, jeton.transform.position);
         if (jeton.transform.Find("img").GetComponent<Image>().sprite.name == objet && d<15)
         {
             // Locks all tokens so no other drop is handled while the round ends.
             activeJetons(false);
-            LeanTween.move(jeton, new Vector3(carte.transform.Find("imgS").transform.position.x, carte.transform.Find("imgS").transform.position.y, 0),0.2f).setEaseOutQuad();
+            LeanTween.move(jeton, new Vector3(carte.transform.Find("imgS").position.x, carte.transform.Find("imgS").position.y, 0),0.2f).setEaseOutQuad();
             // numobjet is zero-based, so the bar shows rounds 1 to 6.
             progressBar.GetComponent<Progress>().select(numobjet+1);
             finQuestion();
-            pouf(new Vector3(carte.transform.Find("imgS").transform.position.x, carte.transform.Find("imgS").transform.position.y, 0),true);
+            pouf(new Vector3(carte.transform.Find("imgS").position.x, carte.transform.Find("imgS").position.y, 0),true);
         }
         else
         {
@@ -169,10 +169,10 @@ public class Silhouettes : SceneBase
             }
             else
             {
-                LeanTween.moveLocal(jeton, carte.transform.Find("imgS_").transform.localPosition, 0.4F).setEaseInBack().setOnStart(startTween).delay = 0.5f;
+                LeanTween.moveLocal(jeton, carte.transform.Find("imgS_").localPosition, 0.4F).setEaseInBack().setOnStart(startTween).delay = 0.5f;
             }
         }
-        LeanTween.moveLocal(carte.transform.Find("imgS").gameObject, carte.transform.Find("imgS_").transform.localPosition, 0.4F).setEaseInBack().delay = 0.5f;
+        LeanTween.moveLocal(carte.transform.Find("imgS").gameObject, carte.transform.Find("imgS_").localPosition, 0.4F).setEaseInBack().delay = 0.5f;
         numobjet++;
         if (numobjet == numobjetMax)
         {

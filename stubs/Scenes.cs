@@ -107,7 +107,6 @@ public static class Scenes
 			break;
 		case "memory":
 			container = o (root, "container");
-			size (root, 1920, 1080);
 			GameObject choixNiveau = o (container, "choixNiveau");
 			GameObject pictos = o (choixNiveau, "pictos", 0, 800);
 			for (int i = 1; i < 5; i++)
