@@ -79,7 +79,7 @@ public class Intrus : SceneBase
 		instruction = new List<string>() {"intrus_instruction"};
 
 		// One progress step per board.
-		progressBar.GetComponent<Progress> ().init (numPlanches.Count, new Color32(239, 125, 0, 255), new Color32(247, 190, 127, 255),50);
+		progressBar.GetComponent<Progress> ().init (numPlanches.Count, GameData.colorNormal, GameData.colorLight,50);
 
 		initQuestion();
 

@@ -21,7 +21,7 @@ public class Jeton : MonoBehaviour
 		selection = transform.Find ("select").gameObject;
 
 		selection.SetActive (false);
-		selection.GetComponent<Image>().color = new Color32(239,125,0,255);
+		selection.GetComponent<Image>().color = GameData.colorNormal;
 
 	}
 

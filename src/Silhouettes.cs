@@ -60,7 +60,7 @@ public class Silhouettes : SceneBase
 
         ClipSonArray.create(new List<string>() {"silhouette_title", "delay2", "silhouette_instruction"});
         instruction = new List<string>() { "silhouette_instruction" };
-        progressBar.GetComponent<Progress>().init(numobjetMax,new Color32(239,125,0,255),new Color32(247,190,127,255),50);
+        progressBar.GetComponent<Progress>().init(numobjetMax,GameData.colorNormal,GameData.colorLight,50);
         initSilhouette();
     }
 
