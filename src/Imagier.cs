@@ -22,7 +22,6 @@ public class Imagier : SceneBase
 	bool ennonceDejaEntendu;
 
 	Vector3 posDepartSlide;
-	float timeDepartSlide;
 
 	void Start ()
 	{
@@ -143,10 +142,6 @@ public class Imagier : SceneBase
 	{
 		// on démarre un slide
 		posDepartSlide = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 0);
-
-		// Time.fixedTime is also used at release; the difference is computed but not used to
-		// decide anything.
-		timeDepartSlide = Time.fixedTime;
 	}
 
 	void sonImage (System.Object obj = null)
@@ -182,8 +177,6 @@ public class Imagier : SceneBase
 			return;
 		// on calcule la longueur  du slide
 		Vector3 posArriveeSlide = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
-		float timeArriveeSlide = Time.fixedTime;
-		float deltaComputeTimeSlide =  timeArriveeSlide - timeDepartSlide;
 		float distanceSlide = Vector3.Distance (posArriveeSlide, posDepartSlide);
 		// A drag over 100 pixels counts as a swipe; anything shorter counts as a tap and says the
 		// card's name.
