@@ -51,7 +51,6 @@ namespace UnityEngine
 			Moteur.racines.Add (this);
 		}
 		public Transform transform => (Transform) components [0];
-		public GameObject gameObject => this;
 		public bool activeSelf => actif;
 		public bool activeInHierarchy => actif && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public void SetActive (bool value) => actif = value;
